@@ -18,7 +18,7 @@ internal sealed class _SmallBasicProgram
         screenheight = GraphicsWindow.Height;
         GraphicsWindow.Title = (Primitive)"Рисовалка";
         GraphicsWindow.CanResize = (Primitive)"false";
-        GraphicsWindow.KeyUp += new SmallBasicCallback(onkeyup);
+        GraphicsWindow.KeyUp += onkeyup;
         Turtle.Speed = (Primitive)7.0;
         Turtle.PenUp();
         // Rounds to a whole number of cells so the turtle starts on a grid intersection, e.g.
@@ -35,7 +35,7 @@ internal sealed class _SmallBasicProgram
         // count as columns, with extras falling outside the window.
         while (true)
         {
-            if (!Primitive.ConvertToBoolean((i <= Math.Round(screenwidth / cellsize))))
+            if (!Primitive.ConvertToBoolean(i <= Math.Round(screenwidth / cellsize)))
             {
                 break;
             }
@@ -79,7 +79,7 @@ internal sealed class _SmallBasicProgram
             i = (Primitive)1.0;
             while (true)
             {
-                if (!Primitive.ConvertToBoolean((i <= (Primitive)10000.0)))
+                if (!Primitive.ConvertToBoolean(i <= (Primitive)10000.0))
                 {
                     break;
                 }
