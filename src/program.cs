@@ -53,7 +53,7 @@ internal sealed class _SmallBasicProgram
     
     internal static void onkeyup()
     {
-        if (Primitive.ConvertToBoolean(GraphicsWindow.LastKey == (Primitive)"Up"))
+        if (Primitive.ConvertToBoolean(GraphicsWindow.LastKey == "Up"))
         {
             // At 45, 135 or -45 degrees the turtle is on a diagonal, so one step must cross a cell
             // corner to corner: sqrt(30²·2) ≈ 42.43 for a 30-pixel cell.
@@ -66,20 +66,20 @@ internal sealed class _SmallBasicProgram
                 Turtle.Move(cellsize);
             }
         }
-        if (Primitive.ConvertToBoolean(GraphicsWindow.LastKey == (Primitive)"Left"))
+        if (Primitive.ConvertToBoolean(GraphicsWindow.LastKey == "Left"))
         {
-            Turtle.Turn(-(Primitive)45.0);
+            Turtle.Turn(-45.0);
         }
-        if (Primitive.ConvertToBoolean(GraphicsWindow.LastKey == (Primitive)"Right"))
+        if (Primitive.ConvertToBoolean(GraphicsWindow.LastKey == "Right"))
         {
-            Turtle.Turn((Primitive)45.0);
+            Turtle.Turn(45.0);
         }
-        if (Primitive.ConvertToBoolean(GraphicsWindow.LastKey == (Primitive)"Delete"))
+        if (Primitive.ConvertToBoolean(GraphicsWindow.LastKey == "Delete"))
         {
             i = (Primitive)1.0;
             while (true)
             {
-                if (!Primitive.ConvertToBoolean(i <= (Primitive)10000.0))
+                if (!Primitive.ConvertToBoolean(i <= 10000.0))
                 {
                     break;
                 }
